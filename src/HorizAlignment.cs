@@ -1,0 +1,7 @@
+namespace Quatevia.Outils.Forms {
+	public enum HorizAlignment {
+		dhaLeft,
+		dhaCenter,
+		dhaRight
+	}
+}

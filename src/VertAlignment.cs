@@ -1,0 +1,7 @@
+namespace Quatevia.Outils.Forms {
+	public enum VertAlignment {
+		dvaTop,
+		dvaCenter,
+		dvaBottom
+	}
+}
