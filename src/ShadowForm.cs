@@ -18,6 +18,7 @@ namespace Quatevia.Outils.Forms {
 		#endregion
 		#region Constructeurs
 		public ShadowForm(System.Windows.Forms.Form _ShadowedForm, int _ShadowSize) {
+			InitializeComponent();
 			this.fShadowedForm = _ShadowedForm;
 			this.fShadowSize = _ShadowSize;
 
@@ -126,6 +127,7 @@ namespace Quatevia.Outils.Forms {
 		protected void ParentResizeHandle() {
 			if (fShadowedForm != null) {
 				this.Size = new System.Drawing.Size(fShadowedForm.Width + fShadowSize, fShadowedForm.Height + fShadowSize);
+				this.Invalidate();
 			}
 		}
 		protected void SetShadowSize(int _Value) {

@@ -28,6 +28,7 @@ namespace Quatevia.Outils.Forms {
 		#endregion
 		#region Constructeurs
 		public SlideForm(HorizAlignment _HorizontalOrg, VertAlignment _VerticalOrg, bool _Positive, long _Time, BasicForm _SlidedForm) {
+			InitializeComponent();
 			this.fHorizontalOrg = _HorizontalOrg;
 			this.fVerticalOrg = _VerticalOrg;
 			this.fTime = _Time;
