@@ -16,7 +16,7 @@ namespace Quatevia.Outils.Forms.Example {
 			DNAButton.Click += (sender, e) => DNAForm.Close();
 			DNAForm.Controls.Add(DNAButton);
 			DNAForm.ShadowSize = 10;
-			DNAForm.Load += (sender, e) => DNAForm.Slide(HorizAlignment.dhaLeft, VertAlignment.dvaTop, true, 10000);
+			DNAForm.Load += (sender, e) => DNAForm.Slide(HorizAlignment.dhaLeft, VertAlignment.dvaTop, true, 1000);
 			Application.Run(DNAForm);
 		}
 	}

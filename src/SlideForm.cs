@@ -102,7 +102,7 @@ namespace Quatevia.Outils.Forms {
 				BackColor = TransparencyKey;
 
 				DNATimes = (int)(fTime / 100d);
-				DNALong = (long)((1000 * fTime) / (double)DNATimes);
+				DNALong = (long)((10000 * fTime) / (double)DNATimes);
 
 				for (int Index = 0; Index <= DNATimes; Index++) {
 					int Y = 0;

@@ -68,7 +68,7 @@ namespace Quatevia.Outils.Forms.Tests {
 				DNAForm.Stop = false;
 				DNAWatch.Restart();
 				DNAForm.Slide(HorizAlignment.dhaRight, VertAlignment.dvaBottom, true, 1000);
-				Assert.True(DNAWatch.ElapsedMilliseconds >= 110, DNAWatch.ElapsedMilliseconds.ToString());
+				Assert.True(DNAWatch.ElapsedMilliseconds >= 1000, DNAWatch.ElapsedMilliseconds.ToString());
 			}
 		}
 
