@@ -85,8 +85,8 @@ namespace Quatevia.Outils.Forms {
 				this.TransparencyKey = fSlidedForm.TransparencyKey;
 
 				int DNATimes;
-				long DNALong;
-				long DNADone;
+				long DNAStepTicks;
+				long DNAStepStart;
 
 				if (fTime < 100) {
 					fTime = 100;
@@ -101,14 +101,14 @@ namespace Quatevia.Outils.Forms {
 				this.TransparencyKey = fSlidedForm.TransparencyKey;
 				BackColor = TransparencyKey;
 
-				DNATimes = (int)(fTime / 100d);
-				DNALong = (long)((10000 * fTime) / (double)DNATimes);
+				DNATimes = (int)(fTime / 100);
+				DNAStepTicks = TimeSpan.TicksPerMillisecond * fTime / DNATimes;
 
 				for (int Index = 0; Index <= DNATimes; Index++) {
 					int Y = 0;
 					int X = 0;
 
-					DNADone = System.DateTime.Now.Ticks;
+					DNAStepStart = DateTime.Now.Ticks;
 					int DNACurWidth = (int)((Index / (double)DNATimes) * fSlidedForm.Width);
 					int DNACurHeight = (int)((Index / (double)DNATimes) * fSlidedForm.Height);
 
@@ -151,7 +151,7 @@ namespace Quatevia.Outils.Forms {
 						this.Visible = true;
 					}
 
-					while ((System.DateTime.Now.Ticks - DNADone) < DNALong) {
+					while ((DateTime.Now.Ticks - DNAStepStart) < DNAStepTicks) {
 						Application.DoEvents();
 					}
 
