@@ -30,7 +30,6 @@ namespace Quatevia.Outils.Forms {
 			this.TransparencyKey = System.Drawing.Color.Pink;
 			this.Visible = false;
 			this.StartPosition = FormStartPosition.Manual;
-			this.Enabled = false;
 
 			this.Paint += new PaintEventHandler(DNAShadowForm_Paint);
 			this.Activated += new System.EventHandler(DNAShadowForm_Activated);

@@ -38,7 +38,6 @@ namespace Quatevia.Outils.Forms {
 			this.FormBorderStyle = FormBorderStyle.None;
 			this.Enabled = false;
 			this.AllowTransparency = true;
-			this.FormBorderStyle = FormBorderStyle.None;
 			this.ShowInTaskbar = false;
 			this.Visible = false;
 			this.StartPosition = FormStartPosition.Manual;
@@ -81,8 +80,6 @@ namespace Quatevia.Outils.Forms {
 				fSlidedForm.PaintTo(Graph);
 				Graph.Dispose();
 				Graph = null;
-
-				this.TransparencyKey = fSlidedForm.TransparencyKey;
 
 				int DNATimes;
 				long DNAStepTicks;
