@@ -97,8 +97,6 @@ namespace Quatevia.Outils.Forms {
 				e.Graphics.Clear(this.TransparencyKey);
 				e.Graphics.ResetTransform();
 				e.Graphics.ResetClip();
-				DNAShadowRegion = null;
-				DNABrush = null;
 			}
 		}
 		protected void DNAShadowForm_Parent_LocationChanged(object sender, System.EventArgs e) {

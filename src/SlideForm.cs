@@ -79,7 +79,6 @@ namespace Quatevia.Outils.Forms {
 				Graphics Graph = Graphics.FromImage(fFormImage);
 				fSlidedForm.PaintTo(Graph);
 				Graph.Dispose();
-				Graph = null;
 
 				int DNATimes;
 				long DNAStepTicks;
@@ -117,7 +116,7 @@ namespace Quatevia.Outils.Forms {
 							X = fSlidedForm.Width - DNACurWidth;
 							break;
 						default:
-							X = (int)((fSlidedForm.Width - DNACurWidth) / 2d);
+							X = (fSlidedForm.Width - DNACurWidth) / 2;
 							break;
 					}
 
@@ -129,7 +128,7 @@ namespace Quatevia.Outils.Forms {
 							Y = fSlidedForm.Height - DNACurHeight;
 							break;
 						default:
-							Y = (int)((fSlidedForm.Height - DNACurHeight) / 2d);
+							Y = (fSlidedForm.Height - DNACurHeight) / 2;
 							break;
 					}
 
